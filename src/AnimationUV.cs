@@ -3,6 +3,11 @@ using UnityEngine;
 
 [Serializable]
 public partial class AnimationUV : MonoBehaviour {
+    public int uvAnimationTileX, uvAnimationTileY;
+    public float framesPerSecond;
+    public bool play, loop, Hidewhenstopplaying;
+    public float offsettime;
+    public int index;
     public AnimationUV() {
         uvAnimationTileX = 24;
         uvAnimationTileY = 1;

@@ -3,6 +3,7 @@ using UnityEngine;
 
 [Serializable]
 public partial class RandomRotation : MonoBehaviour {
+    public float rotationMaxX, rotationMaxY, rotationMaxZ;
     public RandomRotation() {
         rotationMaxY = 360;
     }

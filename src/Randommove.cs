@@ -3,6 +3,8 @@ using UnityEngine;
 
 [Serializable]
 public partial class Randommove : MonoBehaviour {
+    public bool velosityRandom, zigzax;
+    public Vector3 SpeedMin, SpeedMax, power, powerlast;
     public Randommove() {
     }
     public virtual void Update() {

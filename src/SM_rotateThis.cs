@@ -3,6 +3,8 @@ using UnityEngine;
 
 [Serializable]
 public partial class SM_rotateThis : MonoBehaviour {
+    public float rotationSpeedX, rotationSpeedY, rotationSpeedZ;
+    public Vector3 rotationVector;
     public SM_rotateThis() {
         rotationSpeedX = 90;
         rotationVector = new Vector3(rotationSpeedX, rotationSpeedY, rotationSpeedZ);

@@ -3,6 +3,9 @@ using UnityEngine;
 
 [Serializable]
 public partial class SM_trailFade : MonoBehaviour {
+    public float fadeInTime, stayTime, fadeOutTime;
+    public TrailRenderer thisTrail;
+    public float timeElapsed, timeElapsedLast, percent;
     public SM_trailFade() {
         fadeInTime = 0.1f;
         stayTime = 1;

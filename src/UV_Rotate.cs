@@ -3,6 +3,9 @@ using UnityEngine;
 
 [Serializable]
 public partial class UV_Rotate : MonoBehaviour {
+    public float rotateSpeed;
+    public Vector2 rotationCenter;
+    public Texture texture;
     public UV_Rotate() {
         rotateSpeed = 30;
         rotationCenter = Vector2.zero;
