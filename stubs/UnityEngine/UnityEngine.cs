@@ -1,15 +1,12 @@
 // A plain stand-in for the Unity engine's scripting API, not the engine: only the members that the
-// scripts, the example and the tests call, doing real math. Whoever plays the engine's part makes the
-// game objects, sets Time and calls Start and Update.
+// scripts, the example and the tests call, doing real math.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
     public class Object {
-        public static implicit operator bool(Object o) {
-            return o is not null;
-        }
+        public static implicit operator bool(Object o) => o is not null;
     }
 
     public class Component : Object {
@@ -38,12 +35,8 @@ namespace UnityEngine {
     public class Transform : Component {
         public Vector3 position;
         public Quaternion rotation = Quaternion.identity;
-        public void Rotate(float x, float y, float z) {
-            rotation = rotation * Quaternion.Euler(x, y, z);
-        }
-        public void Rotate(Vector3 eulers) {
-            Rotate(eulers.x, eulers.y, eulers.z);
-        }
+        public void Rotate(float x, float y, float z) => rotation = rotation * Quaternion.Euler(x, y, z);
+        public void Rotate(Vector3 eulers) => Rotate(eulers.x, eulers.y, eulers.z);
     }
 
     public class Rigidbody : Component {
@@ -61,23 +54,12 @@ namespace UnityEngine {
     public class Texture : Object {
     }
 
-    public class Material : Object {
-        readonly string shader;
+    public class Material(string shader) : Object {
+        readonly string shader = shader;
         readonly Dictionary<string, object> properties = new Dictionary<string, object>();
-        public Material(string shader) {
-            this.shader = shader;
-        }
-        T Get<T>(string key, T otherwise = default) {
-            return properties.TryGetValue(key, out var value) ? (T)value : otherwise;
-        }
-        public Texture mainTexture {
-            get => Get<Texture>("_MainTex");
-            set => properties["_MainTex"] = value;
-        }
-        public Vector2 mainTextureOffset {
-            get => GetTextureOffset("_MainTex");
-            set => SetTextureOffset("_MainTex", value);
-        }
+        T Get<T>(string key, T otherwise = default) => properties.TryGetValue(key, out var value) ? (T)value : otherwise;
+        public Texture mainTexture { get => Get<Texture>("_MainTex"); set => properties["_MainTex"] = value; }
+        public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
         public void SetTextureOffset(string name, Vector2 offset) => properties[name + " offset"] = offset;
         public Vector2 GetTextureOffset(string name) => Get<Vector2>(name + " offset");
         public void SetTextureScale(string name, Vector2 scale) => properties[name + " scale"] = scale;
@@ -110,38 +92,23 @@ namespace UnityEngine {
         }
     }
 
-    public struct Vector2 {
-        public float x, y;
-        public Vector2(float x, float y) {
-            this.x = x;
-            this.y = y;
-        }
+    public struct Vector2(float x, float y) {
+        public float x = x, y = y;
         public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 operator -(Vector2 v) => new Vector2(-v.x, -v.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public override string ToString() => $"({x:F3}, {y:F3})";
     }
 
-    public struct Vector3 {
-        public float x, y, z;
-        public Vector3(float x, float y, float z) {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
+    public struct Vector3(float x, float y, float z) {
+        public float x = x, y = y, z = z;
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
         public override string ToString() => $"({x:F3}, {y:F3}, {z:F3})";
     }
 
-    public struct Quaternion {
-        public float x, y, z, w;
-        public Quaternion(float x, float y, float z, float w) {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-            this.w = w;
-        }
+    public struct Quaternion(float x, float y, float z, float w) {
+        public float x = x, y = y, z = z, w = w;
         public static Quaternion identity => new Quaternion(0, 0, 0, 1);
         public static Quaternion operator *(Quaternion a, Quaternion b) {
             return new Quaternion(
@@ -191,13 +158,7 @@ namespace UnityEngine {
         }
     }
 
-    public struct Color {
-        public float r, g, b, a;
-        public Color(float r, float g, float b, float a) {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
+    public struct Color(float r, float g, float b, float a) {
+        public float r = r, g = g, b = b, a = a;
     }
 }
