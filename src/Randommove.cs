@@ -33,7 +33,7 @@ public partial class Randommove : MonoBehaviour {
             if (!(powerlast.x <= power.x)) {
                 power.x = power.x * -1;
             }
-            if (!(powerlast.x <= power.z)) {
+            if (!(powerlast.z <= power.z)) {
                 power.z = power.z * -1;
             }
             var position = this.transform.position;
