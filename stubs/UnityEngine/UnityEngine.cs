@@ -118,8 +118,9 @@ namespace UnityEngine {
                 a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
         }
         static Quaternion AngleAxis(float degrees, float x, float y, float z) {
-            var sin = MathF.Sin(degrees * MathF.PI / 360);
-            return new Quaternion(x * sin, y * sin, z * sin, MathF.Cos(degrees * MathF.PI / 360));
+            var half = degrees * MathF.PI / 360;
+            var sin = MathF.Sin(half);
+            return new Quaternion(x * sin, y * sin, z * sin, MathF.Cos(half));
         }
         /// <summary>Degrees: z around Z first, then x around X, then y around Y.</summary>
         public static Quaternion Euler(float x, float y, float z) {
