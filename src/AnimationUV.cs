@@ -22,7 +22,7 @@ public partial class AnimationUV : MonoBehaviour {
         // them.
         index = (int)((Time.time - offsettime) * framesPerSecond);
         if (play) {
-            index = index % (uvAnimationTileX * uvAnimationTileY);
+            index = loop ? index % (uvAnimationTileX * uvAnimationTileY) : Math.Min(index, uvAnimationTileX * uvAnimationTileY - 1);
             var size = new Vector2(1.0f / uvAnimationTileX, 1.0f / uvAnimationTileY);
             var uIndex = index % uvAnimationTileX;
             var vIndex = index / uvAnimationTileX;

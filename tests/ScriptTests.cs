@@ -38,8 +38,7 @@ public class ScriptTests {
         Near(new Vector2(1f / 24, 1), sprite.renderer.material.GetTextureScale("_MainTex"));
         // Frame 5 of 4x2 tiles is on the second row, the lower half.
         Near(new Vector2(0.25f, 0), Offset(rows));
-        Time.time = 3.35f;
-        sprite.Update();
+        // A slow frame skips from frame 5 past the last one.
         Time.time = 3.55f;
         sprite.Update();
         looped.Update();
