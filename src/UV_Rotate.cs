@@ -19,12 +19,12 @@ public partial class UV_Rotate : MonoBehaviour {
     }
     public virtual void Update() {
         // Angle grows with Time.time, at rotateSpeed degrees per second.
-        var utatesa = Quaternion.Euler(0, 0, Time.time * rotateSpeed);
-        var forMatrix = Matrix4x4.TRS(Vector3.zero, utatesa, new Vector3(1, 1, 1));
+        var rotation = Quaternion.Euler(0, 0, Time.time * rotateSpeed);
+        var matrixForRotation = Matrix4x4.TRS(Vector3.zero, rotation, new Vector3(1, 1, 1));
         var matrixForstartPostion = Matrix4x4.TRS(-rotationCenter, Quaternion.identity, new Vector3(1, 1, 1));
         var matrixForOrijinalPosition = Matrix4x4.TRS(rotationCenter, Quaternion.identity, new Vector3(1, 1, 1));
         // Applied right to left: shift by minus rotationCenter, rotate, shift back, so UVs turn
         // around rotationCenter.
-        this.renderer.material.SetMatrix("_Rotation", matrixForOrijinalPosition * forMatrix * matrixForstartPostion);
+        this.renderer.material.SetMatrix("_Rotation", matrixForOrijinalPosition * matrixForRotation * matrixForstartPostion);
     }
 }
